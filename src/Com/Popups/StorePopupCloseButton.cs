@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Com.Popups
+{
+	public class StorePopupCloseButton : PopupOpenButton
+	{
+		protected override void ButtonAction()
+		{
+			// If the store was opened from another popup, go back to _popupType; otherwise just
+			// close.
+			if(StorePopupManager.IsInserted)
+			{
+				PopupManager.ShowPopup(_popupType);
+			}
+			else
+			{
+				PopupManager.HidePopup();
+			}
+		}
+	}
+}
