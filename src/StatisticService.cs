@@ -1,5 +1,4 @@
 using UnityEngine;
-using AndaForceExtensions;
 
 public class StatisticService : Assets.Scripts.Com.SingletonMonoBehaviour<StatisticService>
 {

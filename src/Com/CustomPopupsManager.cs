@@ -1,4 +1,3 @@
-using Assets.Scripts.Com.Room;
 using Assets.Scripts.Com.Scenes;
 
 namespace Assets.Scripts.Com

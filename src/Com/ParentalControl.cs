@@ -15,13 +15,21 @@ namespace Assets.Scripts.Com
         #region Override Methods
         protected override void OnAwake()
         {
+            var window = Instantiate(Resources.Load(ParentControlResourcesPath)) as GameObject;
+            window.transform.parent = transform;
+            _window = window.GetComponent<ParentalControlWindow>();
         }
         #endregion
 
         #region Public Methods
+        /// <summary>
+        /// Shows the question; onSuccess runs only after the right answer.
+        /// </summary>
         public void StartControl(Action onSuccess)
         {
-            onSuccess.Invoke();
+            if (OnShowHide != null)
+                OnShowHide(true);
+            _window.Show(onSuccess);
         }
 
         public void Closed()

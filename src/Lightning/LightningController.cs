@@ -248,12 +248,12 @@ namespace Assets.Scripts.Lightning
             bolt.RebuildCoeff = UnityEngine.Random.value;
 
             bolt.LineRenderer.material.mainTextureOffset = new Vector2(UnityEngine.Random.value, 0);
-            bolt.LineRenderer.material.mainTextureScale = new Vector2(_segmentCount * 0.25f, 1f);
 
             // One vertex per _stepLength of distance plus one, clamped to 3..32. With step 1, a
             // distance of 10 gives 11 vertices, 2.7 gives 3, and 50 gives 32.
             _segmentCount = (int)Mathf.Clamp((Vector3.Distance(bolt.From, bolt.To) / _stepLength) + 1, 3, 32);
             _segments = new Vector3[_segmentCount];
+            bolt.LineRenderer.material.mainTextureScale = new Vector2(_segmentCount * 0.25f, 1f);
 
             GetBoltsPositions(_segments, bolt.From, bolt.To, _zigZagValue);
 

@@ -23,8 +23,22 @@ namespace Assets.Scripts.Com.LocalNotifications
 			BadgeNumber = badgeNumber;
 		}
 
+		/// <summary>
+		/// The engine's notifications serve the phone OS; on Android LocalNotificationsController
+		/// schedules the reminders.
+		/// </summary>
 		public void RegisterNotification()
 		{
+			if (Application.platform != RuntimePlatform.IPhonePlayer)
+				return;
+
+			var notification = new LocalNotification();
+			notification.fireDate = FixNotificationTime();
+			notification.alertAction = AlertAction;
+			notification.alertBody = AlertBody;
+			notification.soundName = SoundName;
+			notification.applicationIconBadgeNumber = BadgeNumber;
+			NotificationServices.ScheduleLocalNotification(notification);
 		}
 
 		/// <summary>

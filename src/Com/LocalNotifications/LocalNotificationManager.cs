@@ -50,6 +50,8 @@ namespace Assets.Scripts.Com.LocalNotifications
 		
 		public static void CancelAllNotification()
 		{
+			NotificationServices.CancelAllLocalNotifications();
+			NotificationServices.ClearLocalNotifications();
 		}
 		
 		private void OnLevelWasLoaded(int levelId)

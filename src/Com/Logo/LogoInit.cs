@@ -12,6 +12,15 @@ namespace Assets.Scripts.Com.Logo
 		private List<Transform> _instruments = new List<Transform>();
 
 		private List<Transform> _itemsToMove = new List<Transform>();
+
+		/// <summary>
+		/// The first level starts the app: the device layout is known before any Start reads it.
+		/// </summary>
+		private void Awake()
+		{
+			ScreenResolutionController.DetectDevice();
+			StatisticController.CheckFirstStart();
+		}
 		
 		private void Start()
 		{

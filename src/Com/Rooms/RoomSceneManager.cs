@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.Com.Platform;
 using Assets.Scripts.Com.Scenes;
 using UnityEngine;
 using System.Linq;
@@ -89,6 +88,11 @@ namespace Assets.Scripts.Com.Rooms
             SceneSoundManager.SoundPlayRandom("Fon_Music");
 
             StartInit();
+
+            // The room slides in on its first visit; the helper comes every time.
+            var isFirstStart = _roomData.IsFirstStart;
+            _roomSwypeManager.StartManager(isFirstStart);
+            FindObjectOfType<RoomСharacterCamera>().StartManager(isFirstStart);
 
             OnInit();
 

@@ -1,4 +1,3 @@
-using Assets.Scripts.Com.Dict;
 using Assets.Scripts.Com.Enums;
 using Assets.Scripts.Com.PlatformController;
 using UnityEngine;

@@ -86,7 +86,7 @@ namespace Assets.Scripts.Com.Services.InApp
 
                 StatisticController.LogEvent("PROFIT", "in_app", data.InAppId, data.PriceInt.Value);
                 StatisticController.LogTransaction(result.purchase.OrderId, data.PriceInt.Value, data.CurrencyCode.Value);
-                data.OnPurchaseAction();
+                ComplitePurchase(data.InAppId);
 
                 InAppController.SuccesBuy.Show();
 
@@ -108,7 +108,7 @@ namespace Assets.Scripts.Com.Services.InApp
                     if (data is NonConcumableProductData)
                     {
                         InAppController.DebugMessage(purchase.SKU + " restored");
-                        data.OnPurchaseAction();
+                        ComplitePurchase(purchase.SKU);
                         AndroidInAppPurchaseManager.Client.Consume(data.InAppId);
                     }
                     else

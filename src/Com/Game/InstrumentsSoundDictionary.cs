@@ -1,0 +1,15 @@
+namespace Assets.Scripts.Com.Game
+{
+    /// <summary>
+    /// The clip of each tool in the "Instruments" scene sound: the clips follow the order of
+    /// Enums.Instruments without none, so screwdriver 0, wrench 1, pliers 2, hammer 3,
+    /// solderingIron 4, brush 5, sponge 6.
+    /// </summary>
+    public static class InstrumentsSoundDictionary
+    {
+        public static int GetSoundIdByInstrument(Enums.Instruments instrument)
+        {
+            return (int)instrument - 1;
+        }
+    }
+}
