@@ -55,7 +55,8 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
     public void Consume(string sku)
     {
-        _inventory.Purchases.RemoveAll(p => p.SKU == sku);
+        // Removed on the next frame, like the other answers: callers consume while they list the purchases.
+        Answer(() => _inventory.Purchases.RemoveAll(p => p.SKU == sku));
         Debug.Log("AndroidInAppPurchaseManager: consumed " + sku);
     }
 

@@ -248,6 +248,7 @@ namespace UnityEngine
         {
             var from = target.transform.position;
             Press(target);
+            Step();
             int frames = Math.Max(1, (int)Math.Round(seconds / FixedStep));
             for (int i = 1; i <= frames; i++)
             {
