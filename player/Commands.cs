@@ -98,13 +98,13 @@ namespace Player
         }
 
         /// <summary>
-        /// The active object of that name, one with an enabled collider first.
+        /// The active object of that name (or a copy of it), one with an enabled collider first.
         /// </summary>
         public static GameObject Find(string name)
         {
             var found = UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Select(a => a.gameObject)
-                .Where(a => a.name == name)
+                .Where(a => a.name == name || a.name == name + "(Clone)")
                 .OrderBy(a => IsTouchable(a) ? 0 : 1)
                 .FirstOrDefault();
             if (found == null)
@@ -124,7 +124,7 @@ namespace Player
             var names = UnityEngine.Object.FindObjectsOfType<Collider>()
                 .Select(a => a.gameObject)
                 .Where(IsTouchable)
-                .Select(a => IsBroken(a) ? a.name + "(broken)" : a.name)
+                .Select(a => a.name.Replace("(Clone)", "") + (IsBroken(a) ? "(broken)" : ""))
                 .Distinct()
                 .OrderBy(a => a, StringComparer.Ordinal);
             var text = "[" + Application.loadedLevelName + "] batteries " + CurrencyController.CurrencyCount

@@ -7,6 +7,7 @@ using Assets.Scripts.Com.Game;
 using Assets.Scripts.Com.Game.BrokenPart;
 using Assets.Scripts.Com.PlatformController;
 using Assets.Scripts.Com.Scenes;
+using Assets.Scripts.Com.Sound;
 using UnityEngine;
 
 namespace Player
@@ -65,12 +66,10 @@ namespace Player
             var sounds = Parts.Sounds("Fon_Music", "BrokenItemEnd", "Achive_Recieved_Music", "Instruments", "ItemPartPlaced");
             // One clip per tool, in InstrumentsSoundDictionary's order.
             var clip = Resources.Load("Audio/Blank") as AudioClip;
-            var instrumentsSound = ((List<Assets.Scripts.Com.Sound.SceneSound>)sounds.Get("_sounds")).First(a => a.Name == "Instruments");
+            var instrumentsSound = ((List<SceneSound>)sounds.Get("_sounds")).First(a => a.Name == "Instruments");
             instrumentsSound.Clips = AllInstruments().Select(a => clip).ToList();
 
-            var game = Parts.Root("Game");
-            Parts.Root("GamePlatformController").AddComponent<GamePlatformController>()
-                .Set("_item", game.transform);
+            var platform = Parts.Root("GamePlatformController").AddComponent<GamePlatformController>();
 
             // The panel: slots down the left side.
             var panel = Parts.Root("Panel");
@@ -102,7 +101,9 @@ namespace Player
             var pomogator = Wire.Child(gui.transform, "Pomogator", new Vector3(-5, -5, 0));
             var mechman = Wire.Child(pomogator.transform, "Mechman", new Vector3(-5.5f, 0, 0));
 
-            // Last, so that everything it reaches in Awake is wired.
+            // The last root, so it wakes up after everything it reaches in Awake.
+            var game = Parts.Root("Game");
+            platform.Set("_item", game.transform);
             game.AddComponent<GameController>()
                 .Set("_gameCompleteUIItem", game.AddComponent<tk2dUIItem>())
                 .Set("_instrumentController", instrumentController)
@@ -165,8 +166,7 @@ namespace Player
         {
             var bg = new GameObject(name);
             bg.AddComponent<tk2dSprite>();
-            var options = bg.AddComponent<GameBGOptions>();
-            options.CameraSkyBoxColor = Color.black;
+            bg.AddComponent<GameBGOptions>();
             return bg;
         }
 
