@@ -10,6 +10,7 @@ namespace Assets.Scripts.Com.Popups
 			// close.
 			if(StorePopupManager.IsInserted)
 			{
+				StorePopupManager.IsInserted = false;
 				PopupManager.ShowPopup(_popupType);
 			}
 			else

@@ -20,8 +20,8 @@ namespace Assets.Scripts.Com.Popups
 		private GameObject _saleStick;
 
 		/// <summary>
-		/// Set by StorePopupOpenButton and read by StorePopupCloseButton to decide where closing
-		/// leads.
+		/// Set by StorePopupOpenButton and read (and cleared) by StorePopupCloseButton to decide
+		/// where closing leads.
 		/// </summary>
 		[HideInInspector] 
 		public static bool IsInserted;
