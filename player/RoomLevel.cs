@@ -178,8 +178,8 @@ namespace Player
             var go = Parts.Child(ball, name);
             go.SetActive(false);
             var bolt = Parts.Child(go.transform, "BoltTemplate");
-            bolt.AddComponent<LineRenderer>();
-            bolt.SetActive(false);
+            // The template stays active (its copies must be) but draws nothing itself.
+            bolt.AddComponent<LineRenderer>().enabled = false;
             go.AddComponent<LightningController>()
                 .Set("_lightningBoltPrefab", bolt)
                 .Set("_lightningBoltMaterial", new Material(Shader.Find("Particles/Additive")))

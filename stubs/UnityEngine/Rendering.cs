@@ -24,7 +24,8 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
-        // The renderer's own copy of the shared material, made on first use.
+        // The renderer's own copy of the shared material, made on first use; a material set here
+        // is copied too, as the engine does, so renderers given one material don't share it.
         public Material material
         {
             get
@@ -35,7 +36,7 @@ namespace UnityEngine
                 }
                 return _material;
             }
-            set { _material = value; }
+            set { sharedMaterial = value; }
         }
 
         public Material sharedMaterial

@@ -18,7 +18,7 @@ namespace Assets.Scripts.Com.Services
         {
             string path = GetImageFullPath(fileName);
 
-            if (IsImageExists(path))
+            if (IsImageExists(fileName))
             {
                 if (isReloaded)
                 {
