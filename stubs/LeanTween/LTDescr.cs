@@ -89,7 +89,7 @@ public class LTDescr
             _from = Read();
             if (_action == TweenAction.RotateZ)
             {
-                _from = new Vector3(_to.x - DeltaAngle(_from.x, _to.x), 0f, 0f);
+                _from = new Vector3(_to.x - Mathf.DeltaAngle(_from.x, _to.x), 0f, 0f);
             }
         }
 
@@ -142,20 +142,6 @@ public class LTDescr
             default:
                 return t;
         }
-    }
-
-    private static float DeltaAngle(float from, float to)
-    {
-        float delta = (to - from) % 360f;
-        if (delta > 180f)
-        {
-            delta -= 360f;
-        }
-        else if (delta < -180f)
-        {
-            delta += 360f;
-        }
-        return delta;
     }
 
     private Vector3 Read()

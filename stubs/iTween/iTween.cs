@@ -175,9 +175,9 @@ public class iTween : MonoBehaviour
             _fromVector = _isLocal ? transform.localEulerAngles : transform.eulerAngles;
             var to = TargetVector("rotation", _fromVector);
             // Each angle turns the short way round.
-            _toVector = new Vector3(_fromVector.x + DeltaAngle(_fromVector.x, to.x),
-                _fromVector.y + DeltaAngle(_fromVector.y, to.y),
-                _fromVector.z + DeltaAngle(_fromVector.z, to.z));
+            _toVector = new Vector3(_fromVector.x + Mathf.DeltaAngle(_fromVector.x, to.x),
+                _fromVector.y + Mathf.DeltaAngle(_fromVector.y, to.y),
+                _fromVector.z + Mathf.DeltaAngle(_fromVector.z, to.z));
         }
     }
 
@@ -299,20 +299,6 @@ public class iTween : MonoBehaviour
         }
         float f = Convert.ToSingle(from);
         return f + (Convert.ToSingle(to) - f) * t;
-    }
-
-    private static float DeltaAngle(float from, float to)
-    {
-        float delta = (to - from) % 360f;
-        if (delta > 180f)
-        {
-            delta -= 360f;
-        }
-        else if (delta < -180f)
-        {
-            delta += 360f;
-        }
-        return delta;
     }
 
     private static float Ease(EaseType type, float t)
