@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.Com;
 using Assets.Scripts.Com.Achives;
 using Assets.Scripts.Com.Popups;
+using Assets.Scripts.Com.Services.InApp;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -11,8 +12,8 @@ namespace Tests
 {
     public class PopupTests
     {
-        private const string RemoveAdsSku = "com.torravo.tinyrepair.removeads";
-        private const string UnlockAllSku = "com.torravo.tinyrepair.unlockall";
+        private static readonly string RemoveAdsSku = InAppController.InAppDic.GetDataByKey(InAppProduct.RemoveAds).InAppId;
+        private static readonly string UnlockAllSku = InAppController.InAppDic.GetDataByKey(InAppProduct.UnlockAllRooms).InAppId;
 
         [Fact]
         public void StoreOpensBehindTheGateWithTheKeptPrices()
