@@ -101,9 +101,13 @@ namespace Tests
         [Fact]
         public void BedRoomClocksShowTheTimeAndTheLampPhoneAndCubeAnswerTaps()
         {
+            // A fixed seed: the cube's new colours differ from its first ones on every run.
+            UnityEngine.Random.seed = 7;
+            var loaded = DateTime.Now;
             LoadFixedRoom("BedRoom");
-            Assert.Equal(Quaternion.Euler(0, 0, 360 - 6 * DateTime.Now.Minute).eulerAngles.z,
-                Play.Find("Minutes").transform.rotation.eulerAngles.z, 1);
+            var minutes = Play.Find("Minutes").transform.rotation.eulerAngles.z;
+            // The minute may turn while the level loads: either reading is right.
+            Assert.Contains(new[] { loaded, DateTime.Now }, a => Math.Abs(Mathf.DeltaAngle(minutes, -6 * a.Minute)) < 1);
             Play.Type("tap Lamp");
             Assert.Equal(1f, Alpha("LampLight"));
             Play.Type("tap Lamp");
