@@ -84,6 +84,18 @@ namespace Tests
         }
 
         [Fact]
+        public void RoomSlidesInOnlyOnItsFirstVisit()
+        {
+            FreshRoom();
+            Play.Load("LivingRoom");
+            Assert.NotEqual(0f, Play.Find("Room").transform.position.x);
+            Play.Wait(3f);
+            Assert.Equal(0f, Play.Find("Room").transform.position.x, 3);
+            Play.Load("LivingRoom");
+            Assert.Equal(0f, Play.Find("Room").transform.position.x, 3);
+        }
+
+        [Fact]
         public void CameraSwipeIsLockedWhileAPopupIsOpen()
         {
             FreshRoom();
