@@ -134,15 +134,17 @@ namespace Tests
         }
 
         [Fact]
-        public void EnablingPushesSchedulesTheReminders()
+        public void FirstVisitAsksForPushesAndEnablingSchedulesTheReminders()
         {
-            StartRoom();
-            PopupManager.ShowPopup(Popup.Push);
-            Play.Wait(1f);
+            Play.Fresh();
+            PlayerPrefs.SetInt("TUTORIAL_IS_COMPLETE", 1);
+            Play.Load("LivingRoom");
             AndroidNotificationManager.Instance.Scheduled.Clear();
             Play.Type("tap EnablePushes", "wait 1");
             Assert.Equal(6, AndroidNotificationManager.Instance.Scheduled.Count);
             Assert.Equal(1, PlayerPrefs.GetInt("IS_PUSH_AVAILABLE", 0));
+            Assert.False(PopupManager.IsPopupOpened);
+            Play.Load("KitchenRoom");
             Assert.False(PopupManager.IsPopupOpened);
         }
 
@@ -156,20 +158,25 @@ namespace Tests
             Assert.NotNull(Play.Find("Menu_Close"));
         }
 
+        /// <summary>
+        /// A room where pushes are already enabled: no pop-up shows.
+        /// </summary>
         private static void StartRoom()
         {
             Play.Fresh();
             PlayerPrefs.SetInt("TUTORIAL_IS_COMPLETE", 1);
+            PlayerPrefs.SetInt("IS_PUSH_COMPLETE", 1);
             Play.Load("LivingRoom");
         }
 
         /// <summary>
-        /// A room after three repairs: the rate pop-up shows.
+        /// A room after three repairs, pushes enabled: the rate pop-up shows.
         /// </summary>
         private static void StartRoomWithRate()
         {
             Play.Fresh();
             PlayerPrefs.SetInt("TUTORIAL_IS_COMPLETE", 1);
+            PlayerPrefs.SetInt("IS_PUSH_COMPLETE", 1);
             PlayerPrefs.SetInt("TOTAL_REPAIRING_COUNT", 3);
             PlayerPrefs.SetInt("LivingRoom_REPAIRING_COUNT", 1);
             Play.Load("LivingRoom");

@@ -47,6 +47,7 @@ namespace Tests
         public void RoomBreaksThreeItemsShowsThemAndTheHelperTalks()
         {
             FreshRoom();
+            PlayerPrefs.SetInt("IS_PUSH_COMPLETE", 1);
             Play.Load("LivingRoom");
             Assert.Equal(3, BrokenKept(RoomId.LivingRoom).Length);
             Assert.Equal(BrokenKept(RoomId.LivingRoom), BrokenOnScreen());
@@ -133,6 +134,7 @@ namespace Tests
             FreshRoom();
             PlayerPrefs.SetInt("TOTAL_REPAIRING_COUNT", 3);
             PlayerPrefs.SetInt("LivingRoom_REPAIRING_COUNT", 1);
+            PlayerPrefs.SetInt("LivingRoom_Push_IS_SHOWED", 1);
             PlayerPrefs.SetInt("ACHIEVE_TotalRank1_COUNTER", 4);
             AchievementDictionary.ItemRepaired();
             Play.Load("LivingRoom");
@@ -159,12 +161,24 @@ namespace Tests
         }
 
         [Fact]
+        public void PushPopupAsksOncePerRoomUntilPushesAreEnabled()
+        {
+            Play.Fresh();
+            Assert.True(CustomPopupsManager.CheckPushPopup(RoomId.LivingRoom));
+            Assert.False(CustomPopupsManager.CheckPushPopup(RoomId.LivingRoom));
+            Assert.True(CustomPopupsManager.CheckPushPopup(RoomId.BedRoom));
+            CustomPopupsManager.PushComplete();
+            Assert.False(CustomPopupsManager.CheckPushPopup(RoomId.KitchenRoom));
+        }
+
+        [Fact]
         public void BatteriesFromTheRateRewardBuyARoomAndAreKeptAcrossARestart()
         {
             FreshRoom();
             PlayerPrefs.SetInt("TUTORIAL_IS_COMPLETE", 1);
             PlayerPrefs.SetInt("TOTAL_REPAIRING_COUNT", 3);
             PlayerPrefs.SetInt("LivingRoom_REPAIRING_COUNT", 1);
+            PlayerPrefs.SetInt("IS_PUSH_COMPLETE", 1);
             Play.Load("LivingRoom");
             Play.Type("tap Star5", "wait 1", "answer yes", "tap RateReward", "wait 1");
             Assert.Equal(100, CurrencyController.CurrencyCount);

@@ -39,7 +39,14 @@ namespace Assets.Scripts.Com
 
 		public static bool CheckPushPopup(RoomId roomId)
 		{
-			return false;
+			var isShowed = new SerializedPrefsBool(string.Format(PushIsShowed, roomId.ToString()), false);
+			// Asked at most once per room, and never after pushes were enabled.
+			if (_isPushComplete.Value || isShowed.Value)
+			{
+				return false;
+			}
+			isShowed.Value = true;
+			return true;
 		}
 
 		public static void AddRepairing(GameItemData itemObj)
