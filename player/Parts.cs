@@ -17,6 +17,11 @@ namespace Player
         /// </summary>
         public const float PageWidth = 10f;
 
+        /// <summary>
+        /// The orthographic size of the levels' cameras (a tablet's; the phone layout sets its own).
+        /// </summary>
+        public const float CameraSize = 7.68f;
+
         private static readonly List<GameObject> _roots = new List<GameObject>();
 
         /// <summary>
@@ -125,6 +130,7 @@ namespace Player
             go.tag = "MainCamera";
             go.transform.position = new Vector3(0, 0, -10);
             var camera = go.AddComponent<tk2dCamera>();
+            camera.CameraSettings.orthographicSize = CameraSize;
             go.GetComponent<Camera>().orthographic = true;
             return camera;
         }

@@ -42,7 +42,7 @@ namespace Player
         {
             var go = new GameObject("PopupsCamera");
             go.tag = "PopupsCamera";
-            go.AddComponent<tk2dCamera>();
+            go.AddComponent<tk2dCamera>().CameraSettings.orthographicSize = Parts.CameraSize;
             go.GetComponent<Camera>().orthographic = true;
             var dummy = Parts.Button<PopupDummy>(go.transform, "PopupDummy", new Vector3(0, 0, 10));
             dummy.Set("_dummySprite", dummy.GetComponent<tk2dSprite>())

@@ -2,6 +2,5 @@
 [System.Serializable]
 public class tk2dCameraSettings
 {
-    // The scenes' camera size on tablets (RoomsPlatformController.GetOrthoSize reports 7.68).
-    public float orthographicSize = 7.68f;
+    public float orthographicSize;
 }
