@@ -10,10 +10,6 @@ namespace Assets.Scripts.Com.Enums
 		/// </summary>
 		none = 0,
 		screwdriver,
-		wrench,
-		pliers,
-		hammer,
-		solderingIron,
 		brush,
 		sponge
 	}

@@ -2,8 +2,7 @@ namespace Assets.Scripts.Com.Game
 {
     /// <summary>
     /// The clip of each tool in the "Instruments" scene sound: the clips follow the order of
-    /// Enums.Instruments without none, so screwdriver 0, wrench 1, pliers 2, hammer 3,
-    /// solderingIron 4, brush 5, sponge 6.
+    /// Enums.Instruments without none, so screwdriver 0, brush 1, sponge 2.
     /// </summary>
     public static class InstrumentsSoundDictionary
     {
