@@ -5,8 +5,7 @@ namespace Assets.Scripts.Com
     /// <summary>
     /// Base of the game's buttons: a tap on the button's collider calls ButtonPressed, which by
     /// default runs ButtonAction. Turning the collider off blocks presses, since the engine sends
-    /// mouse messages only to enabled colliders. No Start or Update here: subclasses declare their
-    /// own.
+    /// mouse messages only to enabled colliders.
     /// </summary>
     public abstract class AbstractButton : MonoBehaviour
     {

@@ -4,8 +4,7 @@ namespace Assets.Scripts.Com
 {
     /// <summary>
     /// Sits on the camera and swipes the room under it: while _isSwypeActive, a finger drag moves
-    /// _roomTransform in x within ±_scrolBorderX. No OnEnable/OnDisable here: subclasses declare
-    /// their own.
+    /// _roomTransform in x within ±_scrolBorderX.
     /// </summary>
     public abstract class AbstractCameraSwype : MonoBehaviour
     {

@@ -6,8 +6,7 @@ namespace Assets.Scripts.Com
     /// <summary>
     /// A paged horizontal scroll. Its direct children are the pages, left to right; a drag on its
     /// collider moves it in x, and on release it settles ("soft closing") with the nearest page at
-    /// world x = 0. The page dots show the current page. No OnEnable/OnDisable here: subclasses
-    /// declare their own.
+    /// world x = 0. The page dots show the current page.
     /// </summary>
     public class SoftClosingScroll : MonoBehaviour
     {
