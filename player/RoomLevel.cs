@@ -68,7 +68,7 @@ namespace Player
             var mechman = Wire.Child(gui.transform, "Mechman", new Vector3(4.9f, -4, 0));
             mechman.AddComponent<tk2dSprite>();
 
-            Fixic();
+            Helper();
 
             var manager = Parts.Root("RoomSceneManager");
             manager.AddComponent<RoomSceneManager>()
@@ -210,14 +210,14 @@ namespace Player
         /// <summary>
         /// The board characters: they arrive along a path with a speech bubble and leave again.
         /// </summary>
-        private static void Fixic()
+        private static void Helper()
         {
-            var root = Parts.Root("FixicCamera");
-            var fixico = Parts.Child(root.transform, "Fixico");
+            var root = Parts.Root("HelperCamera");
+            var helper = Parts.Child(root.transform, "Helper");
             var wps = new Transform[3];
             for (int i = 0; i < wps.Length; i++)
             {
-                wps[i] = Wire.Child(root.transform, "FixicWp" + (i + 1), new Vector3(8 - 2 * i, -6 + 2 * i, 0)).transform;
+                wps[i] = Wire.Child(root.transform, "HelperWp" + (i + 1), new Vector3(8 - 2 * i, -6 + 2 * i, 0)).transform;
             }
             var path = new FixicPath
             {
@@ -225,16 +225,16 @@ namespace Player
                 PathAway = new[] { wps[2], wps[1], wps[0] }
             };
             root.AddComponent<RoomСharacterCamera>()
-                .Set("_fixico", fixico)
-                .Set("_spriteFixic", Parts.Sprite(fixico.transform, "Fixic"))
-                .Set("_spriteFixicBoard", Parts.Sprite(fixico.transform, "FixicBoard"))
+                .Set("_fixico", helper)
+                .Set("_spriteFixic", Parts.Sprite(helper.transform, "HelperSprite"))
+                .Set("_spriteFixicBoard", Parts.Sprite(helper.transform, "HelperBoard"))
                 .Set("_paths", new List<FixicPath> { path })
-                .Set("_shadows", new List<tk2dSprite> { Parts.Sprite(root.transform, "FixicShadow") })
+                .Set("_shadows", new List<tk2dSprite> { Parts.Sprite(root.transform, "HelperShadow") })
                 .Set("_showed", new Color(0, 0, 0, 0.5f))
                 .Set("_hiden", new Color(0, 0, 0, 0))
-                .Set("_buble", new List<tk2dSprite> { Parts.Sprite(fixico.transform, "Bubble") })
-                .Set("_nolikBubleWP", Wire.Child(fixico.transform, "NolikBubbleWp", new Vector3(-1, 2, 0)).transform)
-                .Set("_simkaBubleWP", Wire.Child(fixico.transform, "SimkaBubbleWp", new Vector3(1, 2, 0)).transform);
+                .Set("_buble", new List<tk2dSprite> { Parts.Sprite(helper.transform, "Bubble") })
+                .Set("_nolikBubleWP", Wire.Child(helper.transform, "BubbleWp1", new Vector3(-1, 2, 0)).transform)
+                .Set("_simkaBubleWP", Wire.Child(helper.transform, "BubbleWp2", new Vector3(1, 2, 0)).transform);
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Tests
             Play.Wait(3f);
             var voice = Play.Find("Voice").GetComponent<AudioSource>();
             Assert.NotEmpty(voice.PlayedOneShots);
-            Assert.Equal(Play.Find("FixicWp3").transform.position, Play.Find("Fixico").transform.position);
+            Assert.Equal(Play.Find("HelperWp3").transform.position, Play.Find("Helper").transform.position);
             Assert.Null(Commands.Find("NextRoomBanner"));
         }
 

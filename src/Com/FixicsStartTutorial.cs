@@ -14,7 +14,7 @@ namespace Assets.Scripts.Com
 			two
 		}
 
-		private const string CurrentPhasePrefs = "FIXICS_START_TUTORIAL_PHASE";
+		private const string CurrentPhasePrefs = "START_TUTORIAL_PHASE";
 
 		/// <summary>
 		/// Stored in PlayerPrefs as the phase's number, so it survives restarts. A missing key
