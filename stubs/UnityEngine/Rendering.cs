@@ -1,6 +1,6 @@
 // Stand-in for the engine (Unity 4 API, headless): renderers, materials, textures (real PNG
 // encoding), sprites, particle systems and the Animator. Nothing is drawn: each keeps what
-// the scripts set so a run or a test can read it.
+// the scripts set that a run or a test reads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,8 +21,6 @@ namespace UnityEngine
             get { return _enabled; }
             set { _enabled = value; }
         }
-
-        public int sortingOrder { get; set; }
 
         // The renderer's own copy of the shared material, made on first use; a material set here
         // is copied too, as the engine does, so renderers given one material don't share it.
@@ -59,8 +57,6 @@ namespace UnityEngine
         // Host's part: the points set with SetVertexCount/SetPosition.
         public readonly List<Vector3> Positions = new List<Vector3>();
 
-        public bool useWorldSpace = true;
-
         public void SetVertexCount(int count)
         {
             while (Positions.Count < count)
@@ -91,9 +87,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, Color> _colors = new Dictionary<string, Color>();
-        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
-
         public Material()
         {
             mainTextureScale = Vector2.one;
@@ -112,14 +105,6 @@ namespace UnityEngine
             mainTexture = source.mainTexture;
             mainTextureOffset = source.mainTextureOffset;
             mainTextureScale = source.mainTextureScale;
-            foreach (var pair in source._colors)
-            {
-                _colors[pair.Key] = pair.Value;
-            }
-            foreach (var pair in source._floats)
-            {
-                _floats[pair.Key] = pair.Value;
-            }
         }
 
         public Shader shader { get; set; }
@@ -127,37 +112,9 @@ namespace UnityEngine
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
+        // Nothing reads a colour back, so setting one keeps nothing.
         public void SetColor(string propertyName, Color color)
         {
-            _colors[propertyName] = color;
-        }
-
-        public Color GetColor(string propertyName)
-        {
-            Color c;
-            return _colors.TryGetValue(propertyName, out c) ? c : Color.white;
-        }
-
-        public void SetFloat(string propertyName, float value)
-        {
-            _floats[propertyName] = value;
-        }
-
-        public float GetFloat(string propertyName)
-        {
-            float f;
-            return _floats.TryGetValue(propertyName, out f) ? f : 0f;
-        }
-
-        public bool HasProperty(string propertyName)
-        {
-            return _colors.ContainsKey(propertyName) || _floats.ContainsKey(propertyName) || propertyName == "_MainTex";
         }
     }
 
@@ -165,14 +122,6 @@ namespace UnityEngine
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-    }
-
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5
     }
 
     public sealed class Texture2D : Texture
@@ -188,20 +137,14 @@ namespace UnityEngine
             Resize(width, height);
         }
 
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height)
-        {
-        }
-
         public override int width
         {
             get { return _width; }
-            set { }
         }
 
         public override int height
         {
             get { return _height; }
-            set { }
         }
 
         public bool Resize(int width, int height)
@@ -212,33 +155,9 @@ namespace UnityEngine
             return true;
         }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, _width - 1);
-            y = Mathf.Clamp(y, 0, _height - 1);
-            return _pixels[y * _width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < _width && y < _height)
-            {
-                _pixels[y * _width + x] = color;
-            }
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])_pixels.Clone();
-        }
-
         public void SetPixels(Color[] colors)
         {
             Array.Copy(colors, _pixels, Math.Min(colors.Length, _pixels.Length));
-        }
-
-        public void Apply()
-        {
         }
 
         #region PNG
@@ -431,108 +350,35 @@ namespace UnityEngine
             sprite.pixelsPerUnit = pixelsPerUnit;
             return sprite;
         }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return Create(texture, rect, pivot, 100f);
-        }
     }
 
+    // Nothing asks whether a system plays, so Play and Stop keep nothing.
     public class ParticleSystem : Component
     {
-        private bool _playing;
-
         public float emissionRate = 10f;
-        public bool playOnAwake = true;
-        public bool loop = true;
-
-        public bool isPlaying
-        {
-            get { return _playing; }
-        }
-
-        public bool isStopped
-        {
-            get { return !_playing; }
-        }
 
         public void Play()
         {
-            _playing = true;
         }
 
         public void Stop()
         {
-            _playing = false;
-        }
-
-        public void Clear()
-        {
         }
     }
 
+    // Nothing reads the parameters back, so setting them keeps nothing.
     public class Animator : Behaviour
     {
-        // Host's part: the parameters set (bool, int, float) and every trigger fired, in order.
-        public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
-        public readonly List<string> Triggers = new List<string>();
-        // Host's part: the states asked with Play, in order.
-        public readonly List<string> PlayedStates = new List<string>();
-
-        public float speed = 1f;
-
         public void SetTrigger(string name)
         {
-            Triggers.Add(name);
-            Parameters[name] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            Parameters[name] = false;
         }
 
         public void SetBool(string name, bool value)
         {
-            Parameters[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return Parameters.TryGetValue(name, out v) && v is bool && (bool)v;
         }
 
         public void SetInteger(string name, int value)
         {
-            Parameters[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            Parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
-
-        public void Play(string stateName)
-        {
-            PlayedStates.Add(stateName);
-        }
-
-        public void Play(string stateName, int layer)
-        {
-            PlayedStates.Add(stateName);
         }
     }
 }
