@@ -1,5 +1,4 @@
 // Stand-in for the engine (Unity 4 API, headless): Component and Behaviour.
-using System;
 
 namespace UnityEngine
 {
@@ -41,7 +40,6 @@ namespace UnityEngine
         public string tag
         {
             get { return _gameObject.tag; }
-            set { _gameObject.tag = value; }
         }
 
         public Collider collider
@@ -54,11 +52,6 @@ namespace UnityEngine
             get { return GetComponent<Renderer>(); }
         }
 
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
-        }
-
         public bool CompareTag(string tagName)
         {
             return _gameObject.CompareTag(tagName);
@@ -67,16 +60,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return _gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return _gameObject.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>()
@@ -89,30 +72,6 @@ namespace UnityEngine
             return _gameObject.GetComponentsInChildren<T>(false);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return _gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return _gameObject.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            _gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            _gameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            _gameObject.SendMessage(methodName, value, options);
-        }
     }
 
     public class Behaviour : Component

@@ -501,21 +501,19 @@ namespace UnityEngine
         }
 
         // SendMessage: a method taking the value, or one taking nothing.
-        internal static bool SendValue(MonoBehaviour mb, string name, object value)
+        internal static void SendValue(MonoBehaviour mb, string name, object value)
         {
             var method = FindMethod(mb.GetType(), name, 1);
             if (method != null)
             {
                 Call(mb, method, new[] { value });
-                return true;
+                return;
             }
             method = FindMethod(mb.GetType(), name, 0);
             if (method != null)
             {
                 Call(mb, method, new object[0]);
-                return true;
             }
-            return false;
         }
 
         private static void SendToAll(GameObject go, string name)
@@ -949,7 +947,6 @@ namespace UnityEngine
             var copy = new GameObject(source.name);
             copy._activeSelf = source._activeSelf;
             copy.tag = source.tag;
-            copy.layer = source.layer;
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;

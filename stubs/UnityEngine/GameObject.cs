@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public enum SendMessageOptions
     {
-        RequireReceiver,
         DontRequireReceiver
     }
 
@@ -35,14 +34,6 @@ namespace UnityEngine
             EngineHost.Register(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         public Transform transform
         {
             get { return _transform; }
@@ -55,8 +46,6 @@ namespace UnityEngine
 
         public string tag { get; set; }
 
-        public int layer { get; set; }
-
         public Collider collider
         {
             get { return GetComponent<Collider>(); }
@@ -65,11 +54,6 @@ namespace UnityEngine
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
-        }
-
-        public Camera camera
-        {
-            get { return GetComponent<Camera>(); }
         }
 
         #region Activity
@@ -162,11 +146,6 @@ namespace UnityEngine
             return _components.Where(c => !c._destroyed).OfType<T>().ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return _components.Where(c => !c._destroyed && type.IsInstanceOfType(c)).ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
             return GetComponentsInChildren<T>(false).FirstOrDefault();
@@ -201,91 +180,24 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (var t = _transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                {
-                    return c;
-                }
-            }
-            return default(T);
-        }
-
         #endregion
 
         #region Messages
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            bool received = false;
             foreach (var mb in _components.OfType<MonoBehaviour>().ToArray())
             {
-                if (!mb._destroyed && EngineHost.SendValue(mb, methodName, value))
+                if (!mb._destroyed)
                 {
-                    received = true;
+                    EngineHost.SendValue(mb, methodName, value);
                 }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
             }
         }
 
         #endregion
 
         #region Find
-
-        public static GameObject Find(string name)
-        {
-            foreach (var go in EngineHost.SceneObjects())
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (name.Contains("/"))
-                {
-                    var path = name.TrimStart('/');
-                    int slash = path.IndexOf('/');
-                    if (go.transform.parent == null && go.name == path.Substring(0, slash))
-                    {
-                        var t = go.transform.Find(path.Substring(slash + 1));
-                        if (t != null && t.gameObject.activeInHierarchy)
-                        {
-                            return t.gameObject;
-                        }
-                    }
-                }
-                else if (go.name == name)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
