@@ -112,7 +112,6 @@ namespace UnityEngine
             QuitRequested = false;
             NotificationServices.Clear();
             Application.loadedLevelName = string.Empty;
-            Application.loadedLevel = -1;
             Application.persistentDataPath = persistentDataPath;
             Directory.CreateDirectory(persistentDataPath);
             PlayerPrefs.Reload();
@@ -858,11 +857,6 @@ namespace UnityEngine
             }
         }
 
-        internal static string LevelName(int index)
-        {
-            return index >= 0 && index < _levelOrder.Count ? _levelOrder[index] : null;
-        }
-
         private static void DoLoadLevel(string name)
         {
             foreach (var go in _objects.ToArray())
@@ -874,7 +868,6 @@ namespace UnityEngine
             }
             int index = _levelOrder.IndexOf(name);
             Application.loadedLevelName = name;
-            Application.loadedLevel = index;
             _deferDepth++;
             try
             {
