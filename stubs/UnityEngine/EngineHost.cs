@@ -64,7 +64,7 @@ namespace UnityEngine
         }
 
         // Host's part: seconds per frame; Time.deltaTime equals it.
-        public static float FixedStep { get; set; }
+        public static float FixedStep { get; private set; }
 
         // Host's part: every Debug.Log* line.
         public static List<string> Log { get; private set; }
@@ -152,13 +152,6 @@ namespace UnityEngine
                     if (IsUpdating(mb))
                     {
                         Send(mb, "Update");
-                    }
-                }
-                foreach (var mb in _behaviours.ToArray())
-                {
-                    if (IsUpdating(mb))
-                    {
-                        Send(mb, "LateUpdate");
                     }
                 }
                 RunInvokes();
@@ -637,7 +630,7 @@ namespace UnityEngine
             }
         }
 
-        // key: null = all of the owner's, an IEnumerator or a Coroutine.
+        // key: null = all of the owner's, or an IEnumerator.
         internal static void StopCoroutines(MonoBehaviour owner, object key)
         {
             foreach (var c in _coroutines.ToArray())
@@ -646,7 +639,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (key == null || ReferenceEquals(c, key) || ReferenceEquals(c._root, key) || c._stack.Contains(key))
+                if (key == null || ReferenceEquals(c._root, key) || c._stack.Contains(key))
                 {
                     Finish(c);
                 }
@@ -670,11 +663,6 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
             _invokes.RemoveAll(e => ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return _invokes.Any(e => ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method));
         }
 
         private static void RunInvokes()
@@ -904,14 +892,7 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             var component = original as Component;
-            var source = component != null ? component.gameObject : original as GameObject;
-            if (source == null)
-            {
-                var copy = original.ShallowCopy();
-                copy._destroyed = false;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            var source = component != null ? component.gameObject : (GameObject)original;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<Component>();
             GameObject root;
@@ -1026,16 +1007,6 @@ namespace UnityEngine
                     list.Add(cloned == Skip ? null : cloned);
                 }
                 return list;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-            {
-                var dict = (IDictionary)Activator.CreateInstance(type);
-                foreach (DictionaryEntry pair in (IDictionary)value)
-                {
-                    var cloned = CloneValue(pair.Value, map, depth, shareOthers);
-                    dict[pair.Key] = cloned == Skip ? null : cloned;
-                }
-                return dict;
             }
             if (type.IsSerializable && depth < 7 && !(value is Delegate))
             {

@@ -16,11 +16,6 @@ namespace UnityEngine
             EngineHost.StopCoroutines(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            EngineHost.StopCoroutines(this, routine);
-        }
-
         public void StopAllCoroutines()
         {
             EngineHost.StopCoroutines(this, null);
@@ -36,29 +31,9 @@ namespace UnityEngine
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            EngineHost.CancelInvokes(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             EngineHost.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return EngineHost.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -74,10 +49,6 @@ namespace UnityEngine
         {
             _seconds = seconds;
         }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 
     /// <summary>A running coroutine: a stack of enumerators (nested ones on top).</summary>

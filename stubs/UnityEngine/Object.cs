@@ -19,18 +19,6 @@ namespace UnityEngine
             set { _name = value; }
         }
 
-        internal Object ShallowCopy()
-        {
-            var copy = (Object)MemberwiseClone();
-            copy._id = ++_nextId;
-            return copy;
-        }
-
-        public int GetInstanceID()
-        {
-            return _id;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().Name + ")";
@@ -60,11 +48,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
         }
 
         public override bool Equals(object other)
@@ -146,11 +129,6 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType(type).FirstOrDefault();
         }
 
         public static Object[] FindObjectsOfType(Type type)
