@@ -212,7 +212,6 @@ namespace UnityEngine
                 return;
             }
             Input._held = false;
-            Input._pendingUp = true;
             var target = _pressed;
             _pressed = null;
             if (target == null || !target.activeInHierarchy)
@@ -1033,7 +1032,6 @@ namespace UnityEngine
             _pointerWorld = world;
             var cam = Camera.main;
             Input._pointer = cam != null ? cam.WorldToScreenPoint(world) : new Vector3(world.x, world.y, 0f);
-            Input._moved = true;
         }
 
         private static bool IsClickable(GameObject go)
