@@ -5,15 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    [Flags]
-    public enum LocalNotificationType
-    {
-        None = 0,
-        Badge = 1,
-        Sound = 2,
-        Alert = 4
-    }
-
     public sealed class LocalNotification
     {
         public LocalNotification()
@@ -27,22 +18,15 @@ namespace UnityEngine
         public string alertAction { get; set; }
         public string soundName { get; set; }
         public int applicationIconBadgeNumber { get; set; }
-        public bool hasAction { get; set; }
     }
 
     public static class NotificationServices
     {
         private static readonly List<LocalNotification> _scheduled = new List<LocalNotification>();
-        private static readonly List<LocalNotification> _received = new List<LocalNotification>();
-
-        // Host's part: the types last registered.
-        public static LocalNotificationType RegisteredTypes { get; private set; }
 
         internal static void Clear()
         {
             _scheduled.Clear();
-            _received.Clear();
-            RegisteredTypes = LocalNotificationType.None;
         }
 
         public static LocalNotification[] scheduledLocalNotifications
@@ -50,29 +34,9 @@ namespace UnityEngine
             get { return _scheduled.ToArray(); }
         }
 
-        public static LocalNotification[] localNotifications
-        {
-            get { return _received.ToArray(); }
-        }
-
-        public static int localNotificationCount
-        {
-            get { return _received.Count; }
-        }
-
-        public static void RegisterForLocalNotificationTypes(LocalNotificationType notificationTypes)
-        {
-            RegisteredTypes = notificationTypes;
-        }
-
         public static void ScheduleLocalNotification(LocalNotification notification)
         {
             _scheduled.Add(notification);
-        }
-
-        public static void CancelLocalNotification(LocalNotification notification)
-        {
-            _scheduled.Remove(notification);
         }
 
         public static void CancelAllLocalNotifications()
@@ -80,9 +44,9 @@ namespace UnityEngine
             _scheduled.Clear();
         }
 
+        // Nothing is ever received here, so there is nothing to clear.
         public static void ClearLocalNotifications()
         {
-            _received.Clear();
         }
     }
 }
