@@ -9,7 +9,6 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
 
         public float length
@@ -22,7 +21,6 @@ namespace UnityEngine
             var clip = new AudioClip();
             clip.name = name;
             clip.samples = lengthSamples;
-            clip.channels = channels;
             clip.frequency = frequency;
             return clip;
         }
@@ -30,7 +28,6 @@ namespace UnityEngine
         // Reads the "fmt " and "data" chunks of a PCM WAV file.
         internal static AudioClip FromWav(byte[] data)
         {
-            int channels = 1;
             int rate = 44100;
             int blockAlign = 2;
             int dataSize = 0;
@@ -41,7 +38,6 @@ namespace UnityEngine
                 int size = BitConverter.ToInt32(data, pos + 4);
                 if (id == "fmt ")
                 {
-                    channels = BitConverter.ToInt16(data, pos + 10);
                     rate = BitConverter.ToInt32(data, pos + 12);
                     blockAlign = Math.Max((int)BitConverter.ToInt16(data, pos + 20), 1);
                 }
@@ -51,7 +47,7 @@ namespace UnityEngine
                 }
                 pos += 8 + size + (size & 1);
             }
-            return Create("clip", dataSize / blockAlign, channels, rate, false, false);
+            return Create("clip", dataSize / blockAlign, 1, rate, false, false);
         }
     }
 
@@ -63,8 +59,6 @@ namespace UnityEngine
         }
 
         public static float volume { get; set; }
-
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -74,10 +68,8 @@ namespace UnityEngine
 
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         public float volume = 1f;
-        public float pitch = 1f;
 
         // Host's part: every clip passed to PlayOneShot, in order.
         public readonly List<AudioClip> PlayedOneShots = new List<AudioClip>();
@@ -94,20 +86,6 @@ namespace UnityEngine
             }
         }
 
-        public float time
-        {
-            get
-            {
-                if (!isPlaying)
-                {
-                    return 0f;
-                }
-                float t = (float)(EngineHost._time - _startTime);
-                return loop && clip.length > 0f ? t % clip.length : t;
-            }
-            set { _startTime = EngineHost._time - value; }
-        }
-
         public void Play()
         {
             _playing = clip != null;
@@ -119,17 +97,7 @@ namespace UnityEngine
             _playing = false;
         }
 
-        public void Pause()
-        {
-            _playing = false;
-        }
-
         public void PlayOneShot(AudioClip clip)
-        {
-            PlayedOneShots.Add(clip);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             PlayedOneShots.Add(clip);
         }
