@@ -16,21 +16,10 @@ namespace UnityEngine
         public static int height { get; set; }
     }
 
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public class Camera : Behaviour
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float depth;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
         // The enabled camera on an object tagged "MainCamera", else the first enabled camera.
         public static Camera main

@@ -41,8 +41,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
 
         public Transform transform
         {
@@ -81,8 +79,6 @@ namespace UnityEngine
                     {
                         var hit = new RaycastHit();
                         hit.collider = collider;
-                        hit.point = Closest(box, axisPoint + dir * bestT);
-                        hit.distance = bestT;
                         hits.Add(hit);
                     }
                 }

@@ -9,22 +9,12 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public TextAsset()
-        {
-            text = string.Empty;
-        }
-
         public TextAsset(string text)
         {
             this.text = text;
         }
 
         public string text { get; private set; }
-
-        public byte[] bytes
-        {
-            get { return System.Text.Encoding.UTF8.GetBytes(text); }
-        }
     }
 
     public static class Resources
@@ -67,12 +57,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path) as T;
-        }
-
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            var found = Load(path);
-            return found != null && systemTypeInstance.IsInstanceOfType(found) ? found : null;
         }
     }
 }
