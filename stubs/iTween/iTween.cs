@@ -1,7 +1,7 @@
 // Stands in for the iTween add-on: one iTween component per tween on the tweened object, run on
 // the engine's simulated clock in Update. Keys read: x, y, z, position, scale, path, time, delay,
-// easetype, islocal, from, to, onupdate(target), oncomplete(target, params).
-// Eases: every listed EaseType follows its curve; without easetype the ease is easeOutExpo.
+// easetype, islocal, from, to (floats), onupdate(target) of value tweens, oncomplete(target, params).
+// Eases: every listed EaseType follows its curve; every call names one.
 // A path is followed in straight lines from the current position through its points.
 // A new tween of the same kind (move, scale, rotate, value) on an object replaces the running one.
 using System;
@@ -17,8 +17,7 @@ public class iTween : MonoBehaviour
         easeInQuad,
         easeOutQuad,
         easeInBack,
-        easeOutBack,
-        easeOutExpo
+        easeOutBack
     }
 
     private const string KindMove = "move";
@@ -98,7 +97,7 @@ public class iTween : MonoBehaviour
         tween._args = args;
         tween._time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween._delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
-        tween._easeType = args.Contains("easetype") ? (EaseType)args["easetype"] : EaseType.easeOutExpo;
+        tween._easeType = (EaseType)args["easetype"];
         tween._isLocal = args.Contains("islocal") && (bool)args["islocal"];
     }
 
@@ -172,7 +171,7 @@ public class iTween : MonoBehaviour
         }
         else if (_kind == KindRotate)
         {
-            _fromVector = _isLocal ? transform.localEulerAngles : transform.eulerAngles;
+            _fromVector = transform.eulerAngles;
             var to = TargetVector("rotation", _fromVector);
             // Each angle turns the short way round.
             _toVector = new Vector3(_fromVector.x + Mathf.DeltaAngle(_fromVector.x, to.x),
@@ -208,18 +207,9 @@ public class iTween : MonoBehaviour
         {
             transform.localScale = value;
         }
-        else if (_isLocal)
-        {
-            transform.localEulerAngles = value;
-        }
         else
         {
             transform.eulerAngles = value;
-        }
-
-        if (_args.Contains("onupdate"))
-        {
-            SendTo((string)_args["onupdate"], TargetOf("onupdatetarget"), null);
         }
     }
 
@@ -228,27 +218,13 @@ public class iTween : MonoBehaviour
     #region Helpers
 
     /// <summary>
-    /// The end vector from a Vector3 or Transform under key, else from the x, y, z keys over current.
+    /// The end vector from a Vector3 under key, else from the x, y, z keys over current.
     /// </summary>
     private Vector3 TargetVector(string key, Vector3 current)
     {
         if (_args.Contains(key))
         {
-            var value = _args[key];
-            if (value is Transform)
-            {
-                var other = (Transform)value;
-                if (_kind == KindScale)
-                {
-                    return other.localScale;
-                }
-                if (_kind == KindRotate)
-                {
-                    return other.eulerAngles;
-                }
-                return other.position;
-            }
-            return (Vector3)value;
+            return (Vector3)_args[key];
         }
 
         return new Vector3(
@@ -286,17 +262,6 @@ public class iTween : MonoBehaviour
 
     private static object LerpValue(object from, object to, float t)
     {
-        if (from is Vector3)
-        {
-            var a = (Vector3)from;
-            return a + ((Vector3)to - a) * t;
-        }
-        if (from is Color)
-        {
-            var a = (Color)from;
-            var b = (Color)to;
-            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
         float f = Convert.ToSingle(from);
         return f + (Convert.ToSingle(to) - f) * t;
     }
@@ -315,8 +280,6 @@ public class iTween : MonoBehaviour
             case EaseType.easeOutBack:
                 t -= 1f;
                 return t * t * ((back + 1f) * t + back) + 1f;
-            case EaseType.easeOutExpo:
-                return t >= 1f ? 1f : 1f - (float)Math.Pow(2.0, -10.0 * t);
             default:
                 return t;
         }
