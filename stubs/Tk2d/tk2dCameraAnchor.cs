@@ -1,14 +1,11 @@
-// Stands in for 2D Toolkit's camera anchor: keeps the camera it anchors to; nothing is moved.
+// Stands in for 2D Toolkit's camera anchor: nothing is moved and nothing reads the camera back,
+// so setting it keeps nothing.
 using UnityEngine;
 
 public class tk2dCameraAnchor : MonoBehaviour
 {
-    [SerializeField]
-    private Camera _anchorCamera;
-
     public Camera AnchorCamera
     {
-        get { return _anchorCamera; }
-        set { _anchorCamera = value; }
+        set { }
     }
 }
