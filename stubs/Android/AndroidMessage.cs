@@ -12,7 +12,6 @@ public class AndroidMessage : MonoBehaviour
 
     public string Title { get; private set; }
     public string Message { get; private set; }
-    public string Ok { get; private set; }
 
     /// <summary>
     /// Host's part: the messages waiting for an answer, oldest first.
@@ -33,7 +32,6 @@ public class AndroidMessage : MonoBehaviour
         var popup = go.AddComponent<AndroidMessage>();
         popup.Title = title;
         popup.Message = message;
-        popup.Ok = ok;
         _open.Add(popup);
         Debug.Log("AndroidMessage: " + title + " / " + message + " [" + ok + "]");
         return popup;

@@ -1,7 +1,5 @@
 // Stands in for the Android plug-in's purchase states.
 public enum GooglePurchaseState
 {
-    PURCHASED = 0,
-    CANCELED,
-    REFUNDED
+    PURCHASED = 0
 }
