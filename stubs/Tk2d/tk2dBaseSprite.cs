@@ -1,6 +1,5 @@
-// Stands in for 2D Toolkit's sprite base: keeps the colour the scripts set (nothing reads the
-// sprite id back, so SetSprite keeps nothing). Nothing is drawn; the MeshRenderer beside it is
-// there for `sprite.renderer`.
+// Stands in for 2D Toolkit's sprite base: keeps the colour the scripts set. Nothing is drawn;
+// the MeshRenderer beside it is there for `sprite.renderer`.
 using UnityEngine;
 
 [RequireComponent(typeof(MeshRenderer))]

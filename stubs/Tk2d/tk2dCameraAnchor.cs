@@ -1,5 +1,4 @@
-// Stands in for 2D Toolkit's camera anchor: nothing is moved and nothing reads the camera back,
-// so setting it keeps nothing.
+// Stands in for 2D Toolkit's camera anchor: nothing is moved.
 using UnityEngine;
 
 public class tk2dCameraAnchor : MonoBehaviour

@@ -1,5 +1,4 @@
-// Stands in for 2D Toolkit's UI item. The scripts only unsubscribe from OnDown, so the item
-// keeps no handlers and raises no events.
+// Stands in for 2D Toolkit's UI item: the event the scripts unsubscribe from.
 using System;
 using UnityEngine;
 

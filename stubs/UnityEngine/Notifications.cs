@@ -44,7 +44,6 @@ namespace UnityEngine
             _scheduled.Clear();
         }
 
-        // Nothing is ever received here, so there is nothing to clear.
         public static void ClearLocalNotifications()
         {
         }

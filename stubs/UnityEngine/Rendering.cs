@@ -34,12 +34,6 @@ namespace UnityEngine
                 }
                 return _material;
             }
-            set { sharedMaterial = value; }
-        }
-
-        public Material sharedMaterial
-        {
-            get { return _material != null ? _material : _sharedMaterial; }
             set
             {
                 _sharedMaterial = value;
@@ -112,16 +106,15 @@ namespace UnityEngine
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; }
 
-        // Nothing reads a colour back, so setting one keeps nothing.
         public void SetColor(string propertyName, Color color)
         {
         }
     }
 
-    public class Texture : Object
+    public abstract class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public abstract int width { get; }
+        public abstract int height { get; }
     }
 
     public sealed class Texture2D : Texture
@@ -324,7 +317,6 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; }
@@ -344,7 +336,6 @@ namespace UnityEngine
         {
             var sprite = new Sprite();
             sprite.name = texture.name;
-            sprite.texture = texture;
             sprite.rect = rect;
             sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
             sprite.pixelsPerUnit = pixelsPerUnit;
@@ -352,7 +343,6 @@ namespace UnityEngine
         }
     }
 
-    // Nothing asks whether a system plays, so Play and Stop keep nothing.
     public class ParticleSystem : Component
     {
         public float emissionRate = 10f;
@@ -366,7 +356,6 @@ namespace UnityEngine
         }
     }
 
-    // Nothing reads the parameters back, so setting them keeps nothing.
     public class Animator : Behaviour
     {
         public void SetTrigger(string name)

@@ -53,10 +53,5 @@ namespace UnityEngine
             }
             return EngineHost.GetPrefab(path);
         }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
-        }
     }
 }
