@@ -32,6 +32,10 @@ public class ScreenResolutionController
         {
             Device = DeviceResolution.iPad;
         }
+        else if (screenRatio <= iPhoneScreenRatio)
+        {
+            Device = DeviceResolution.iPhone;
+        }
         else
         {
             Device = DeviceResolution.iPhoneWide;

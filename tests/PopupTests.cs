@@ -149,10 +149,20 @@ namespace Tests
         }
 
         [Fact]
-        public void BackKeyClosesAPopupElseOpensTheMenu()
+        public void BackKeyClosesAPopupOnceElseOpensTheMenu()
         {
             StartRoom();
-            Play.Type("tap Options", "wait 1", "back", "wait 1");
+            var hides = 0;
+            Action<Popup> count = a => hides++;
+            PopupManager.OnPopupHide += count;
+            Play.Type("tap Options", "wait 1");
+            EngineHost.Press(Play.Find("Options_Close"));
+            EngineHost.Step();
+            EngineHost.Release();
+            EngineHost.PressKey(KeyCode.Escape);
+            Play.Wait(1f);
+            PopupManager.OnPopupHide -= count;
+            Assert.Equal(1, hides);
             Assert.False(PopupManager.IsPopupOpened);
             Play.Type("back", "wait 1");
             Assert.NotNull(Play.Find("Menu_Close"));

@@ -126,6 +126,10 @@ namespace Tests
             Assert.Equal(Localized("Room.KitchenRoom"), Play.Find("RoomName").GetComponent<tk2dTextMesh>().text);
             Play.Type("tap NextRoomBanner");
             Assert.NotNull(Play.Find("PopupMenuChoose"));
+            RoomDictionary.RoomsConfig.ForEach(a => a.IsUnlocked = true);
+            Play.Load("LivingRoom");
+            Play.Type("tap NextRoomBanner");
+            Assert.NotNull(Play.Find("PopupMenuChoose"));
         }
 
         [Fact]

@@ -43,6 +43,12 @@ namespace Tests
             Assert.InRange(sounds.First(a => a.Name == "Nolik_Start_Pochinka").CurrentClipID, 0, 1);
             Play.Wait(board.Clips[0].length + 0.1f);
             Assert.False(SceneSoundManager.IsPlayed("Fixic_On_Board"));
+            SceneSoundManager.SoundPlay("Fixic_On_Board");
+            Play.Wait(board.Clips[0].length / 2);
+            SceneSoundManager.SoundStop("Fixic_On_Board");
+            SceneSoundManager.SoundPlay("Fixic_On_Board");
+            Play.Wait(board.Clips[0].length / 2 + 0.1f);
+            Assert.True(SceneSoundManager.IsPlayed("Fixic_On_Board"));
             Assert.True(SceneSoundManager.PlayLocalizableSound("Audio.Achievement.Received") > 0f);
             var voice = Play.Find("Voice").GetComponent<AudioSource>();
             var lines = voice.PlayedOneShots.Count;
@@ -176,10 +182,12 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(1920, 1080, true)]
-        [InlineData(1024, 768, false)]
-        public void PhonesGetTheirCameraAnchorsAndHideTaggedObjects(int width, int height, bool isPhone)
+        [InlineData(1920, 1080, ScreenResolutionController.DeviceResolution.iPhoneWide)]
+        [InlineData(1920, 1280, ScreenResolutionController.DeviceResolution.iPhone)]
+        [InlineData(1024, 768, ScreenResolutionController.DeviceResolution.iPad)]
+        public void PhonesGetTheirCameraAnchorsAndHideTaggedObjects(int width, int height, ScreenResolutionController.DeviceResolution device)
         {
+            var isPhone = device != ScreenResolutionController.DeviceResolution.iPad;
             Play.Fresh();
             Screen.width = width;
             Screen.height = height;
@@ -191,6 +199,7 @@ namespace Tests
                 Object.FindObjectOfType<RoomsPlatformController>().Set("_anchors", new List<Transform> { anchor });
                 Play.Find("Store").tag = "HideOnIPhone";
                 Play.Wait(1f);
+                Assert.Equal(device, ScreenResolutionController.Device);
                 Assert.Equal(isPhone, ScreenResolutionController.IsIPhone());
                 Assert.Equal(isPhone ? 0.8f : 0f, Camera.main.transform.position.y);
                 Assert.Equal(isPhone ? 6.5f : 7.68f, Camera.main.GetComponent<tk2dCamera>().CameraSettings.orthographicSize);

@@ -18,6 +18,10 @@ namespace Assets.Scripts.Com {
         /// </summary>
         private static bool _isOpenAnotherPopup;
         private static Popup _cachedPopup;
+        /// <summary>
+        /// Set while the active popup plays its hide animation, so it is hidden only once.
+        /// </summary>
+        private static bool _isHiding;
 
         public static bool IsPopupOpened {
             get { return _activePopup != null; }
@@ -28,6 +32,7 @@ namespace Assets.Scripts.Com {
         /// OnPopupHide.
         /// </summary>
         void OnLevelWasLoaded(int levelId) {
+            _isHiding = false;
             if (_activePopup != null) {
                 _popupBackDummy.Hide();
                 Destroy(_activePopup.gameObject);
@@ -51,7 +56,7 @@ namespace Assets.Scripts.Com {
             if (_activePopup != null) {
                 _isOpenAnotherPopup = true;
                 _cachedPopup = popupType;
-                _activePopup.Hide(ComleteHidePopup);
+                HidePopup();
                 return;
             }
             var playersPopup = Resources.Load(PopupDictionary.GetPopupData(popupType).ResourcesPath);
@@ -70,12 +75,14 @@ namespace Assets.Scripts.Com {
         }
 
         public static void HidePopup() {
-            if (_activePopup != null) {
+            if (_activePopup != null && !_isHiding) {
+                _isHiding = true;
                 _activePopup.Hide(ComleteHidePopup);
             }
         }
 
         private static void ComleteHidePopup() {
+            _isHiding = false;
             if (OnPopupHide != null) {
                 // Handlers read the type before the window is destroyed.
                 OnPopupHide(_activePopup.PopupType);

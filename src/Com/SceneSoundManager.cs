@@ -67,11 +67,15 @@ namespace Assets.Scripts.Com
         private static void SoundPlay(SceneSound sound, int id)
         {
             // IsPlayed is set here and cleared by the SoundEnd coroutine after the clip's length.
-            // It is tracked apart from the source's own playing flag.
+            // It is tracked apart from the source's own playing flag. An earlier play's SoundEnd
+            // is stopped, so it cannot clear the flag of this one.
             sound.IsPlayed = true;
             sound.CurrentClipID = id;
             sound.ScriptAudioSource.Play(sound.Clips[sound.CurrentClipID]);
-            _instance.StartCoroutine(_instance.SoundEnd(sound));
+            if (sound.SoundEndRoutine != null)
+                _instance.StopCoroutine(sound.SoundEndRoutine);
+            sound.SoundEndRoutine = _instance.SoundEnd(sound);
+            _instance.StartCoroutine(sound.SoundEndRoutine);
         }
 
         //Метод обрабатыает всю логику остановки

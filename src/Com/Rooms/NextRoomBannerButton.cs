@@ -83,7 +83,7 @@ namespace Assets.Scripts.Com.Rooms
 
         protected override void ButtonAction()
         {
-            Level = _roomData.Level;
+            Level = _roomData != null ? _roomData.Level : LevelId.Logo;
 
             PopupManager.ShowPopup(Popup.MenuChoose);
         }

@@ -1,11 +1,9 @@
-using UnityEngine;
-
 namespace Assets.Scripts.Com.Services
 {
     /// <summary>
     /// Holds the title, body text and button labels for a native window.
     /// </summary>
-    public class NativeWindowLabels : MonoBehaviour
+    public class NativeWindowLabels
     {
         public string Title;
         public string ContentText;

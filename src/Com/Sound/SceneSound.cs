@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -28,6 +29,9 @@ namespace Assets.Scripts.Com.Sound
 
         [HideInInspector]
         public bool IsPlayed;
+
+        [HideInInspector]
+        public IEnumerator SoundEndRoutine;
 
         public bool IsOnlyRu;
     }

@@ -32,6 +32,11 @@ namespace CytaVan.Core {
 		
 		void OnDestroy()
 		{
+			// A duplicate destroyed in Awake leaves the instance and its resources alone.
+			if (_instance != this)
+			{
+				return;
+			}
 			_instance = null;
 			OnReleaseResource();
 		}
