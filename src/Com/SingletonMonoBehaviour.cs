@@ -45,6 +45,11 @@ namespace Assets.Scripts.Com
 
         void OnDestroy()
         {
+            // A copy that destroyed itself in Awake leaves the instance and its resources alone.
+            if (_instance != this)
+            {
+                return;
+            }
             _isDestroyed = true;
             OnReleaseResource();
         }

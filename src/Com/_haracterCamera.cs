@@ -35,7 +35,8 @@ namespace Assets.Scripts.Com
 			ShowedFixicEvent();
 			
 			// Hides after _hideFixicDelay seconds unless a touch or click hides it first.
-			// _isShowed keeps it from hiding twice.
+			// _isShowed keeps it from hiding twice; an earlier show's pending hide is cancelled.
+			CancelInvoke("FixicEnd");
 			Invoke("FixicEnd", _hideFixicDelay);
 		}
 

@@ -101,6 +101,8 @@ namespace Assets.Scripts.Com.Game
         [SerializeField]
         private tk2dSprite _tutorHandSprite;
 
+        private IEnumerator _tutorHandRoutine;
+
         public int CurrencyCount;
 
         private void OnEnable()
@@ -131,7 +133,8 @@ namespace Assets.Scripts.Com.Game
         protected override void OnStart()
         {
             SceneSoundManager.SoundPlayRandom("Fon_Music");
-            StartCoroutine(ShowTutorHand());
+            _tutorHandRoutine = ShowTutorHand();
+            StartCoroutine(_tutorHandRoutine);
         }
 
         public GameItemId GetItemId()
@@ -484,7 +487,8 @@ namespace Assets.Scripts.Com.Game
                 LeanTween.scale(_tutorHandObject.gameObject, Vector3.one, 0.5f);
                 yield return new WaitForSeconds(0.5f);
                 _tutorHandSprite.SetAlpha(0.2f, 0f);
-                StartCoroutine(ShowTutorHand());
+                _tutorHandRoutine = ShowTutorHand();
+                StartCoroutine(_tutorHandRoutine);
             }
         }
 
@@ -492,9 +496,7 @@ namespace Assets.Scripts.Com.Game
         {
             LeanTween.cancel(_tutorHandObject.gameObject);
             _tutorHandSprite.SetAlpha(0f);
-            // The running hand loop also ends by itself at its next TutorialController.IsComplete
-            // check.
-            StopCoroutine(ShowTutorHand());
+            StopCoroutine(_tutorHandRoutine);
         }
     }
 }

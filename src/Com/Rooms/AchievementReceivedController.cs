@@ -68,8 +68,9 @@ namespace Assets.Scripts.Com.Rooms
 
         public void Close()
         {
-            // Stops the pending auto-close, so a manual close is not followed by a second one.
+            // Stops the pending auto-close and blocks further taps, so a close runs only once.
             StopAllCoroutines();
+            _collider.enabled = false;
             _shadow.SetAlpha(0.5f, 0f);
             LeanTween.scale(_bg, Vector3.zero, 0.45f).setEase(LeanTweenType.easeInBack).setOnComplete(OnClosedHandler);
             _starParticles.Stop();

@@ -161,11 +161,9 @@ namespace Assets.Scripts.Com.Rooms
                     yield return new WaitForSeconds(SceneSoundManager.PlayLocalizableRoomStart());
 
                     _mechman.SetBool(IsMechmanSpeaking, false);
-
-                    // Cleared only when broken items were present, so without them the intro plays
-                    // again on the next cycle.
-                    _isFirstMechShow = false;
                 }
+
+                _isFirstMechShow = false;
 
                 yield return new WaitForSeconds(0.5f);
 

@@ -51,7 +51,9 @@ namespace Assets.Scripts.Com.Sound
             _source.Play();
             _isPlaying = true;
             // Looping clips never end on their own, so only one-shot clips schedule the flag
-            // reset. Invoke finds SoundEnd by its name, so renaming it breaks this.
+            // reset, replacing the one of an earlier clip. Invoke finds SoundEnd by its name, so
+            // renaming it breaks this.
+            CancelInvoke("SoundEnd");
             if (!_source.loop)
                 Invoke("SoundEnd", _source.clip.length);
         }

@@ -25,6 +25,7 @@ namespace Assets.Scripts.Com.Rooms.BedRoom {
             _isSwitchOn = !_isSwitchOn;
             _sprite.SetSprite(_isSwitchOn ? _switchOnSpriteId : _switchOffSpriteId);
 
+            iTween.Stop(gameObject);
             iTween.ValueTo(gameObject,
                 iTween.Hash(
                     "from", _currentAlpha,

@@ -16,6 +16,7 @@ namespace Assets.Scripts.Com.Rooms.CabinetRoom {
             _isSwitchOn = !_isSwitchOn;
             _switcher.SetSprite(_isSwitchOn ? 31 : 30);
 
+            iTween.Stop(gameObject);
             iTween.ValueTo(gameObject,
                 iTween.Hash(
                     "from", _currentAlpha,
