@@ -188,7 +188,7 @@ namespace Player
             var composite = Wire.Child(item.transform, "PartComposite", new Vector3(2.5f, 1.5f, 0));
             composite.AddComponent<BoxCollider>();
             Parts.Sprite(composite.transform, "BrokenPiece");
-            composite.AddComponent<BrokenPart_Сomposite>()
+            composite.AddComponent<BrokenPart_Composite>()
                 .Set("_instrument", Instruments.screwdriver)
                 .Set("_panelPart", NewPart());
             return item;

@@ -224,7 +224,7 @@ namespace Player
                 PathArrived = new[] { wps[0], wps[1], wps[2] },
                 PathAway = new[] { wps[2], wps[1], wps[0] }
             };
-            root.AddComponent<RoomСharacterCamera>()
+            root.AddComponent<RoomCharacterCamera>()
                 .Set("_fixico", helper)
                 .Set("_spriteFixic", Parts.Sprite(helper.transform, "HelperSprite"))
                 .Set("_spriteFixicBoard", Parts.Sprite(helper.transform, "HelperBoard"))

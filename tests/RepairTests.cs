@@ -107,7 +107,7 @@ namespace Tests
             Prepare(0, true);
             var item = (GameObject)Resources.Load(GameItemDictionary.GatGameItemData(Item).ResourcesPath);
             item.transform.Find(missingPart).gameObject.SetActive(false);
-            item.transform.Find("PartComposite").GetComponent<BrokenPart_Сomposite>().Set("_instrument", Instruments.none);
+            item.transform.Find("PartComposite").GetComponent<BrokenPart_Composite>().Set("_instrument", Instruments.none);
             Play.Load("Game");
             Play.Type(moves);
             Play.Wait(4f);

@@ -243,7 +243,7 @@ namespace Assets.Scripts.Com.Game
             if(_phaseTwoParts.Count > 0)
             {
                 _instrumentController.InitializePhaseTwo(_phaseTwoParts);
-                _phaseTwoParts.ForEach(a => (a as BrokenPart_Сomposite).SetStateTwo());
+                _phaseTwoParts.ForEach(a => (a as BrokenPart_Composite).SetStateTwo());
             }
             else
             {

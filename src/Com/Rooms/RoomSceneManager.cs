@@ -92,7 +92,7 @@ namespace Assets.Scripts.Com.Rooms
             // The room slides in on its first visit; the helper comes every time.
             var isFirstStart = _roomData.IsFirstStart;
             _roomSwypeManager.StartManager(isFirstStart);
-            FindObjectOfType<RoomСharacterCamera>().StartManager(isFirstStart);
+            FindObjectOfType<RoomCharacterCamera>().StartManager(isFirstStart);
 
             OnInit();
 

@@ -10,7 +10,7 @@ namespace Assets.Scripts.Com.Game
     /// trash basket and its new part from the panel takes its place. Phase three: the tool works
     /// on it again. Without a tool it only goes through phase two.
     /// </summary>
-    public class BrokenPart_Сomposite : AbstractBrokenPart
+    public class BrokenPart_Composite : AbstractBrokenPart
     {
         private const float ExtractFadeTime = .3f;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Com.Rooms
 {
-	public class RoomСharacterCamera : AbstractСharacterCamera
+	public class RoomCharacterCamera : AbstractCharacterCamera
 	{
 		private const string Nolik = "Nolik_";
 		private const string Simka = "Simka_";

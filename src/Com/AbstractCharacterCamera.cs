@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Assets.Scripts.Com
 {
-	public class AbstractСharacterCamera : MonoBehaviour
+	public class AbstractCharacterCamera : MonoBehaviour
 	{
 		[SerializeField]protected GameObject _fixico;
 

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Com.Game
     /// <summary>
     /// A consumed part: it moves onto the target with an offset, fades out and is destroyed.
     /// </summary>
-    public class Instrument_NewPartСonsumables : Instrument_NewPartScaling
+    public class Instrument_NewPartConsumables : Instrument_NewPartScaling
     {
         [SerializeField]
         private Vector3 _deltaPos;
@@ -23,7 +23,7 @@ namespace Assets.Scripts.Com.Game
 
         /// <summary>
         /// This replaces the base placement entirely: no reparenting, no tutorial completion and no
-        /// placed sound. The target must be a BrokenPart_Сomposite.
+        /// placed sound. The target must be a BrokenPart_Composite.
         /// </summary>
         protected override void NewPartAction(AbstractBrokenPart brokenPart)
         {
@@ -35,7 +35,7 @@ namespace Assets.Scripts.Com.Game
                 _cap.enabled = false;
             }
             
-            ((BrokenPart_Сomposite)brokenPart).ShowShowedSprites();
+            ((BrokenPart_Composite)brokenPart).ShowShowedSprites();
 
             // This is a world-space move to the part plus _deltaPos, and CompletePartAction runs
             // after 0.2 s.
