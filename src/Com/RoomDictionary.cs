@@ -6,7 +6,7 @@ namespace Assets.Scripts.Com
 {
 	public class RoomDictionary
 	{
-		private const string GameItemsDataPath = "Configs/RoomsConfigs";
+		private const string RoomsDataPath = "Configs/RoomsConfigs";
 
 		/// <summary>
 		/// Loaded once, on first use. A missing or empty asset gives an empty list.
@@ -15,7 +15,7 @@ namespace Assets.Scripts.Com
 
 		private static List<RoomData> LoadRoomsConfig()
 		{
-			var text = Resources.Load(GameItemsDataPath) as TextAsset;
+			var text = Resources.Load(RoomsDataPath) as TextAsset;
 			if (text != null && !string.IsNullOrEmpty(text.text))
 				return JsonConvert.DeserializeObject<List<RoomData>>(text.text);
 

@@ -8,7 +8,7 @@ namespace Assets.Scripts.Com.Achives
 {
     public class AchievementDictionary
     {
-        private const string GameItemsDataPath = "Configs/AchivesConfigs";
+        private const string AchievementsDataPath = "Configs/AchivesConfigs";
 
         /// <summary>
         /// Loaded at type initialisation. A missing or empty asset gives an empty list, so every
@@ -18,7 +18,7 @@ namespace Assets.Scripts.Com.Achives
 
         private static List<AchievementData> LoadAchivesConfig()
         {
-            var configsAsset = Resources.Load(GameItemsDataPath) as TextAsset;
+            var configsAsset = Resources.Load(AchievementsDataPath) as TextAsset;
             if (configsAsset != null && !string.IsNullOrEmpty(configsAsset.text))
             {
                 List<AchievementData> achievementsData = JsonConvert.DeserializeObject<List<AchievementData>>(configsAsset.text);
@@ -67,9 +67,7 @@ namespace Assets.Scripts.Com.Achives
 
             if (achivesToRecieve.Count <= 0) return null;
 
-            List<AchievementData> achievements = new List<AchievementData>();
-
-            achievements = achivesToRecieve.Where(a => !a.IsItem).ToList();
+            List<AchievementData> achievements = achivesToRecieve.Where(a => !a.IsItem).ToList();
             Debug.Log("2 achievements.Count = " + achievements.Count);
 
             if (achievements.Count > 0)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Com.Achives;
 using Assets.Scripts.Com.PlatformController;
 using Assets.Scripts.Com.Scenes;
 using UnityEngine;
@@ -124,7 +125,6 @@ namespace Assets.Scripts.Com.Game
             _item = GlobalConsts.ItemForGameLevel;
             _itemObj = GameItemDictionary.GatGameItemData(_item);
             StatisticController.LogEvent("Game", _item.ToString(), "StartRepair", 0);
-            var roomId = _itemObj.Room;
             GameBGDictionary.LoadBG(GameBGType.common, GameBGParent);
             InitializeItem();
             _instrumentController.InitializePhaseOne(_phaseOneParts);
@@ -320,8 +320,8 @@ namespace Assets.Scripts.Com.Game
             StatisticController.LogEvent("Game", _item.ToString(), "CompleteRepair", 0);
             _itemObj.IsBroken = false;
             _itemObj.ChanceOfBreakage = 0;
-            Assets.Scripts.Com.Achives.AchievementDictionary.GetAchievementData(_itemObj.Achievement).AchieveAction();
-            Assets.Scripts.Com.Achives.AchievementDictionary.ItemRepaired();
+            AchievementDictionary.GetAchievementData(_itemObj.Achievement).AchieveAction();
+            AchievementDictionary.ItemRepaired();
         }
 
         private void TydyschShow()
@@ -351,12 +351,12 @@ namespace Assets.Scripts.Com.Game
         }
 
         /// <summary>
-        /// This is not random. It returns the first part in the current phase that matches the
+        /// Returns the first part in the current phase that matches the
         /// first panel instrument. It returns null when there is no panel instrument, no match, or
         /// the game is complete. The panel item is expected to be an Instrument_NewPart in phase
         /// two and an Instrument otherwise.
         /// </summary>
-        public AbstractBrokenPart GetRandomBrokenPart()
+        public AbstractBrokenPart GetMatchingBrokenPart()
         {
             var instrument = _instrumentController.GetFirstPanelPart();
             if(instrument == null)

@@ -79,7 +79,7 @@ namespace Assets.Scripts.Com.Game
             {
                 if (!_isHelpActivated && _activeHelp == null)
                 {
-                    var part = _gameController.GetRandomBrokenPart();
+                    var part = _gameController.GetMatchingBrokenPart();
                     if (part != null)
                     {
                         // The cached part is cleared on every phase change by ResetBrokenPart, so
@@ -154,7 +154,7 @@ namespace Assets.Scripts.Com.Game
         {
             // touchCount stays above 0 for as long as a finger is down. Any touch or click
             // destroys the current bubble.
-            if ((Input.touchCount > 0 || Input.GetMouseButtonDown(0)))
+            if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
             {
                 if (_activeHelp != null)
                 {

@@ -40,20 +40,20 @@ namespace Assets.Scripts.Com.Game
                 {
                     _bubleSprite.transform.localScale = new Vector3(-oldScale.x, oldScale.y, oldScale.z);
                 }
-                var obj = Instantiate(brokenPart.GetHelpInstrument()) as GameObject;
-                obj.transform.parent = transform;
+                var helpInstrument = Instantiate(brokenPart.GetHelpInstrument()) as GameObject;
+                helpInstrument.transform.parent = transform;
 
                 // A part above y = 0 gets the bottom-style bubble and waypoint. Otherwise it gets
                 // the top one. The ids index the sprite collection.
                 if (brokenPos.y > 0)
                 {
                     _bubleSprite.SetSprite(BubleBottomID);
-                    obj.transform.position = _bubleBottomWP.position;
+                    helpInstrument.transform.position = _bubleBottomWP.position;
                 }
                 else
                 {
                     _bubleSprite.SetSprite(BubleUpID);
-                    obj.transform.position = _bubleUpWP.position;
+                    helpInstrument.transform.position = _bubleUpWP.position;
                 }
 
                 // This strips every collider, including those on the instrument copy, so the

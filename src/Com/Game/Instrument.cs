@@ -217,8 +217,8 @@ namespace Assets.Scripts.Com.Game
         private Vector3 GetTouchPos()
         {
             // This needs at least one active touch.
-            var _touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-            return new Vector3(_touchPos.x, _touchPos.y, _touchWP.position.z);
+            var touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            return new Vector3(touchPos.x, touchPos.y, _touchWP.position.z);
         }
 
         protected void MoveTweenObjToPos(Vector2 newPos, bool isLocal)

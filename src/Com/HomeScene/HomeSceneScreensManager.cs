@@ -45,7 +45,7 @@ namespace Assets.Scripts.Com.HomeScene
 		/// Needs Awake to have set _instanse. Hides the old panel's buttons, moves the index by
 		/// offset and shows the new panel's buttons.
 		/// </summary>
-		public static void ScreenScreens(int offset)
+		public static void ScrollScreens(int offset)
 		{
 			HideGOInList(_instanse._screens[_currentScreen].ScreenButtons);
 			_currentScreen += offset;

@@ -42,14 +42,14 @@ namespace Assets.Scripts.Com.HomeScene
 	{
 		protected override void Action()
 		{
-			HomeSceneScreensManager.ScreenScreens(HomeSceneScreensManager.ScrollDown);
+			HomeSceneScreensManager.ScrollScreens(HomeSceneScreensManager.ScrollDown);
 		}
 	}
 	public class HomeSceneScreensScrollToUpButton : HomeSceneScreensScrollButton
 	{
 		protected override void Action()
 		{
-			HomeSceneScreensManager.ScreenScreens(HomeSceneScreensManager.ScrollUp);
+			HomeSceneScreensManager.ScrollScreens(HomeSceneScreensManager.ScrollUp);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Assets.Scripts.Com.Popups {
     /// return null. The first match in the list wins.
     /// </summary>
     public class PopupDictionary {
-        private static List<PopupData> _roomsData = new List<PopupData>() {
+        private static List<PopupData> _popupsData = new List<PopupData>() {
             new PopupData(Popup.MenuChoose, "GUI/Popups/PopupMenuChoose"),
             new PopupData(Popup.Store, "GUI/Popups/PopupStore"),
             new PopupData(Popup.Options, "GUI/Popups/PopupOptions"),
@@ -27,11 +27,11 @@ namespace Assets.Scripts.Com.Popups {
         };
 
         public static PopupData GetPopupData(Popup popupType) {
-            var room = _roomsData.FirstOrDefault(a => a.PopupType == popupType);
-            if (room == null) {
+            var popupData = _popupsData.FirstOrDefault(a => a.PopupType == popupType);
+            if (popupData == null) {
                 Debug.Log("Missing data for Popup = " + popupType);
             }
-            return room;
+            return popupData;
         }
     }
 }

@@ -27,9 +27,8 @@ namespace Assets.Scripts.Rooms.BedRoom {
             }
         }
 
-        private float ArrowOffset(float cMinutes) {
-            var offset = HourStep * cMinutes / 60;
-            return offset;
+        private float ArrowOffset(float minutes) {
+            return HourStep * minutes / 60;
         }
     }
 }
