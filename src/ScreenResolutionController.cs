@@ -14,7 +14,7 @@ public class ScreenResolutionController
         iPhoneWide
     };
 
-    public static DeviceResolution Device = ScreenResolutionController.DeviceResolution.iPad;
+    public static DeviceResolution Device = DeviceResolution.iPad;
 
     /// <summary>
     /// Holds the iPad resolution until DetectDevice runs.

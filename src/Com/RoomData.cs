@@ -31,7 +31,7 @@ namespace Assets.Scripts.Com
 		{
 			get
 			{ 
-				return PlayerPrefs.GetInt(IsUnlockedPrefsName, DefaultIsUnlocked ? UnlockedState : LockedState) == UnlockedState ? true : false;
+				return PlayerPrefs.GetInt(IsUnlockedPrefsName, DefaultIsUnlocked ? UnlockedState : LockedState) == UnlockedState;
 			}
 			set
 			{

@@ -15,7 +15,7 @@ namespace Assets.Scripts.Com
         /// </summary>
         public static bool IsComplete
         {
-            get { return PlayerPrefs.GetInt(IsCompletePrefs, 0) == 0 ? false : true; }
+            get { return PlayerPrefs.GetInt(IsCompletePrefs, 0) != 0; }
             private set { PlayerPrefs.SetInt(IsCompletePrefs, value ? 1 : 0); }
         }
 

@@ -141,7 +141,7 @@ namespace Assets.Scripts.Lightning
             {
                 if (bolt.IsRebuild) BuildBolt(bolt);
 
-                if (bolt.IsActive == false)
+                if (!bolt.IsActive)
                 {
                     continue;
                 }

@@ -30,7 +30,7 @@ namespace Assets.Scripts.Com.Achives
         {
             var textAchive = "AchiveRecived";
 
-            _achiveSprites = GetComponentsInChildren<tk2dSprite>().ToList().Where(a => a != _bigBG).ToList();
+            _achiveSprites = GetComponentsInChildren<tk2dSprite>().Where(a => a != _bigBG).ToList();
             _achiveSprites.ForEach(a => a.color = new Color(a.color.r, a.color.g, a.color.b, 0));
 
             _onCloseAchiveEvent = onCloseAchiveEvent;

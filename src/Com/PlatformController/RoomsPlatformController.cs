@@ -29,7 +29,7 @@ namespace Assets.Scripts.Com.PlatformController
 		{
 			// Finds only active objects. The tag must be defined in the project, or Unity throws.
 			var objs = GameObject.FindGameObjectsWithTag(HideIPhoneObjTag).ToList();
-			objs.ForEach(a=>a.gameObject.SetActive(false));
+			objs.ForEach(a=>a.SetActive(false));
 		}
     }
 }

@@ -79,7 +79,7 @@ namespace Assets.Scripts.Com.Popups
                 _levelPreviews.ForEach(a => a.collider.enabled = false);
                 var centeredRoom = _levelPreviews.FirstOrDefault(a => Mathf.Abs(a.position.x) < 0.1f);
                 centeredRoom.collider.enabled = true;
-                centeredRoom.localScale = new Vector3(1f, 1f, centeredRoom.localScale.z);
+                centeredRoom.localScale = new Vector3(ChooseRoomPreviewMaxScale, ChooseRoomPreviewMaxScale, centeredRoom.localScale.z);
                 UpdateScrollPages(_levelPreviews.FindIndex(a => Mathf.Abs(a.position.x) < 0.1f));
             }
         }

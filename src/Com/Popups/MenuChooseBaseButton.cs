@@ -26,7 +26,7 @@ namespace Assets.Scripts.Com.Popups
 
 		protected override void ButtonAction()
 		{
-			if(_isActive == false) return;
+			if(!_isActive) return;
 			Click();
 		}
 

@@ -14,8 +14,6 @@ namespace Assets.Scripts.Com.Rooms
 
         #region MONO
 
-        public RoomsCameraSwype() {}
-        
         /// <summary>
         /// On the start scene the room slides in to a position that depends on the tutorial phase.
         /// Otherwise the camera is left where it is.
