@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job 6, the hint button, and job 23, the tutorial hand of the Game level.
+    /// The hint button, and the tutorial hand of the Game level.
     /// </summary>
     public class HintTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs 4 and 5: from a room to the repair of an item and back. The Game level is the player's
+    /// From a room to the repair of an item and back. The Game level is the player's
     /// placeholder layout: PartShading takes the Brush; PartComposite takes the Screwdriver, goes to
     /// the TrashBasket, takes the NewPart from the panel, then the Screwdriver again.
     /// </summary>
